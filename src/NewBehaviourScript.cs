@@ -1,0 +1,20 @@
+using UnityEngine;
+using DG.Tweening;
+
+/// <summary>
+/// Empty behaviour; attaching it has no effect.
+/// </summary>
+public class NewBehaviourScript : MonoBehaviour
+{
+    // Start is called before the first frame update
+    void Start()
+    {
+        
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        
+    }
+}
