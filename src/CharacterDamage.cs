@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Holds one creature's hitpoints. On death it notifies the controller, lowers the player's enemy
+/// Holds one creature's hitpoints. On death it notifies a dinosaur's controller, lowers the player's enemy
 /// count and its HUD text, and ends the mission when the count reaches zero.
 /// </summary>
 public class CharacterDamage : MonoBehaviour
@@ -47,9 +47,18 @@ public class CharacterDamage : MonoBehaviour
         // A dead creature ignores further hits, so each kill is counted once.
         if (hitPoints <= 0)
             return;
-        // Every accepted hit, fatal or not, starts the controller's 0.8 s hit reaction.
+        // Every accepted hit, fatal or not, starts the controller's 0.8 s hit reaction (a soldier's
+        // hurt reaction, whose recovery starts under 0.25 s).
+        if (GetComponent<SoldierController>())
+        {
+            GetComponent<SoldierController>().SoldierHurt = true;
+            GetComponent<SoldierController>().SoldierHurtDelay = 0.8f;
+        }
+        else
+        {
         GetComponent<DinosaurControllerScript>().hit = true;
         GetComponent<DinosaurControllerScript>().delay = 0.8f;
+        }
 
         // Hitpoints clamp at zero: 30 hp taking 50 damage ends at 0, not -20.
         if (hitPoints - damage > 0)
@@ -67,11 +76,15 @@ public class CharacterDamage : MonoBehaviour
 
         if (hitPoints <= 0)
         {
+            // A soldier plays its own death in SoldierController.Update.
+            if (GetComponent<DinosaurControllerScript>())
+            {
             if (GameObject.FindGameObjectWithTag("ScriptManager").GetComponent<ExtraWork>().LevelIndex == 11)
             {
                 GetComponent<DinoChecking>().enabled = false;
             }
             GetComponent<DinosaurControllerScript>().DieFunc();
+            }
             FPSPlayerInstance.TotalEnemies = FPSPlayerInstance.TotalEnemies - 1;
             TotalEnemiesTextInstance.GetComponent<Text>().text = FPSPlayerInstance.TotalEnemies + "";
 

@@ -631,19 +631,19 @@ public class MainMenue : MonoBehaviour
         }
         if (PlayerPrefs.GetInt("Map") == 1)
         {
-            WeaponLocks[7].SetActive(false);
+            WeaponLocks[8].SetActive(false);
             BuyWeaponButton.SetActive(false);
             EquipeButton.SetActive(true);
         }
         if (PlayerPrefs.GetInt("Zoom") == 1)
         {
-            WeaponLocks[8].SetActive(false);
+            WeaponLocks[9].SetActive(false);
             BuyWeaponButton.SetActive(false);
             EquipeButton.SetActive(true);
         }
         if (PlayerPrefs.GetInt("Knife") == 1)
         {
-            WeaponLocks[9].SetActive(false);
+            WeaponLocks[10].SetActive(false);
             BuyWeaponButton.SetActive(false);
             EquipeButton.SetActive(true);
         }

@@ -1,0 +1,114 @@
+// The host's part that Unity plays in the game: it loads the scenes built in Scenes.cs and plays them
+// from typed commands, one a line, until the input ends or the application quits.
+using System;
+using System.Globalization;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+
+public static class Program
+{
+    public const float Step = 0.05f;
+
+    public static void Main()
+    {
+        Scenes.Register();
+        Engine.LoadScene(0);
+        string line;
+        while (!Engine.Quitted && (line = Console.ReadLine()) != null)
+        {
+            Run(line.Trim());
+        }
+    }
+
+    public static void Run(string line)
+    {
+        string[] words = line.Split(' ', 4, StringSplitOptions.RemoveEmptyEntries);
+        string command = words.FirstOrDefault();
+        if (command == null)
+            return;
+        if (command == "wait" && words.Length == 2)
+        {
+            for (int i = 0; i < Math.Round(Number(words[1]) / Step) && !Engine.Quitted; i++)
+                Engine.Frame(Step);
+        }
+        else if (command == "key" && words.Length == 2 && Enum.TryParse(words[1], out KeyCode key))
+        {
+            Engine.Press(key);
+            Engine.Frame(Step);
+            Engine.Frame(Step);
+        }
+        else if (command == "click" && words.Length >= 3)
+            Click(words[1], words[2], words.Length > 3 ? words[3] : null);
+        else if (command == "move" && words.Length == 4 && Find("FPS Player") is GameObject player)
+            player.transform.position = new Vector3(Number(words[1]), Number(words[2]), Number(words[3]));
+        else if (command == "shoot" && words.Length >= 3)
+            Shoot(line.Substring(6, line.LastIndexOf(' ') - 6).Trim(), Number(line.Substring(line.LastIndexOf(' '))));
+        else if (command == "show" && words.Length >= 2)
+            Show(line.Substring(5).Trim());
+        else
+            Console.WriteLine("Unknown command: " + line);
+    }
+
+    static float Number(string text) { return float.Parse(text, CultureInfo.InvariantCulture); }
+
+    static GameObject Find(string name)
+    {
+        GameObject found = GameObject.Find(name);
+        if (!found)
+            Console.WriteLine("No active object named " + name);
+        return found;
+    }
+
+    static void Click(string objectName, string methodName, string argument)
+    {
+        GameObject target = Find(objectName);
+        if (!target)
+            return;
+        foreach (Component c in target.GetComponents<Component>())
+        {
+            MethodInfo method = c.GetType().GetMethods().FirstOrDefault(m => m.Name == methodName && m.GetParameters().Length == (argument == null ? 0 : 1));
+            if (method == null)
+                continue;
+            object[] args = argument == null ? null : new[] { Convert.ChangeType(argument, method.GetParameters()[0].ParameterType, CultureInfo.InvariantCulture) };
+            try { method.Invoke(c, args); }
+            catch (TargetInvocationException e) { Console.WriteLine(e.InnerException.GetType().Name + ": " + e.InnerException.Message); }
+            return;
+        }
+        Console.WriteLine("No method " + methodName + " on " + objectName);
+    }
+
+    static void Shoot(string objectName, float damage)
+    {
+        GameObject target = Find(objectName), player = Find("FPS Player");
+        if (!target || !player)
+            return;
+        Vector3 direction = (target.transform.position - player.transform.position).normalized;
+        target.GetComponent<CharacterDamage>().ApplyDamage(damage, direction, player.transform.position, player.transform, true, false);
+    }
+
+    static void Show(string objectName)
+    {
+        var found = Engine.AllObjects.Where(o => o.name == objectName).ToList();
+        if (found.Count == 0)
+            Console.WriteLine("No object named " + objectName);
+        foreach (GameObject o in found)
+        {
+            Console.WriteLine(o.name + (o.transform.parent ? " in " + o.transform.parent.name : "") + (o.activeInHierarchy ? ": active" : ": inactive") + " at " + o.transform.position);
+            foreach (Component c in o.GetComponents<Component>().Where(c => !(c is Transform)))
+            {
+                var fields = c.GetType().GetFields().Where(f => !f.IsStatic).Select(f => f.Name + " = " + Describe(f.GetValue(c)));
+                Console.WriteLine("  " + c.GetType().Name + ": " + (c is Animator ? c.ToString() : string.Join(", ", fields)));
+            }
+        }
+    }
+
+    static string Describe(object value)
+    {
+        if (value is UnityEngine.Object o)
+            return o ? o.name : "none";
+        if (value is Array a)
+            return "[" + a.Length + "]";
+        return Convert.ToString(value, CultureInfo.InvariantCulture);
+    }
+}
