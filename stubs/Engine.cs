@@ -219,7 +219,8 @@ namespace UnityEngine
                 if (i.owner) Call(i.owner, i.method);
             }
             foreach (Coroutine c in coroutines.ToList()) if (c.resume <= Time.time) Step(c);
-            if (loading != null && (loading.progress = Math.Min(0.9f, loading.progress + 0.3f)) >= 0.9f && sceneToLoad < 0) sceneToLoad = loading.scene;
+            if (loading != null && loading.progress >= 0.9f) sceneToLoad = loading.scene;
+            else if (loading != null) loading.progress = Math.Min(0.9f, loading.progress + 0.3f);
             foreach (var d in destroys.Where(d => d.time <= Time.time).ToList())
             {
                 destroys.Remove(d);
