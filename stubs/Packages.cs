@@ -15,18 +15,18 @@ namespace UnityEngine.UI
 
 namespace UnityEngine.AI
 {
-    /// <summary>Moves its object straight toward the destination at its speed, each frame, while enabled and not stopped.</summary>
+    /// <summary>Once given a destination, moves its object straight toward it at its speed, each frame, while enabled and not stopped.</summary>
     public class NavMeshAgent : Behaviour
     {
         public float speed = 3.5f;
-        public bool isStopped;
+        public bool isStopped, hasPath;
         public Vector3 destination;
 
-        public bool SetDestination(Vector3 target) { destination = target; return true; }
+        public bool SetDestination(Vector3 target) { destination = target; return hasPath = true; }
 
         void Update()
         {
-            if (!isStopped) transform.position = Vector3.MoveTowards(transform.position, destination, speed * Time.deltaTime);
+            if (hasPath && !isStopped) transform.position = Vector3.MoveTowards(transform.position, destination, speed * Time.deltaTime);
         }
     }
 }
