@@ -17,7 +17,8 @@ public static class Program
         string line;
         while (!Engine.Quitted && (line = Console.ReadLine()) != null)
         {
-            Run(line.Trim());
+            try { Run(line.Trim()); }
+            catch (Exception e) when (e is FormatException || e is InvalidCastException) { Console.WriteLine("Not a value in: " + line); }
         }
     }
 
@@ -71,7 +72,12 @@ public static class Program
             if (method == null)
                 continue;
             object[] args = argument == null ? null : new[] { Convert.ChangeType(argument, method.GetParameters()[0].ParameterType, CultureInfo.InvariantCulture) };
-            try { method.Invoke(c, args); }
+            try
+            {
+                object result = method.Invoke(c, args);
+                if (method.ReturnType != typeof(void))
+                    Console.WriteLine(methodName + " returned " + Describe(result));
+            }
             catch (TargetInvocationException e) { Console.WriteLine(e.InnerException.GetType().Name + ": " + e.InnerException.Message); }
             return;
         }
@@ -83,6 +89,11 @@ public static class Program
         GameObject target = Find(objectName), player = Find("FPS Player");
         if (!target || !player)
             return;
+        if (!target.GetComponent<CharacterDamage>())
+        {
+            Console.WriteLine(objectName + " cannot be hurt");
+            return;
+        }
         Vector3 direction = (target.transform.position - player.transform.position).normalized;
         target.GetComponent<CharacterDamage>().ApplyDamage(damage, direction, player.transform.position, player.transform, true, false);
     }

@@ -133,6 +133,13 @@ public static class Scenes
         Text timer = UI<Text>("TimerText", hud);
         timer.gameObject.AddComponent<TimeScript>().timer = timer;
 
+        GameObject map = Make("Minimap", hud);
+        map.AddComponent<Image>();
+        map.AddComponent<InnerMap>();
+        ((RectTransform)map.transform).sizeDelta = new Vector2(200, 150);
+        Make("MapArrow", map.transform).AddComponent<MapArrow>();
+        Make("Markers", map.transform).AddComponent<MarkerGroup>();
+
         GameObject fade = Make("LevelLoadFade", null);
         fade.AddComponent<LevelLoadFade>().FadeImage = fade.AddComponent<Image>();
         fade.GetComponent<Image>().color = new Color(0, 0, 0, 0);
