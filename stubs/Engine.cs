@@ -243,7 +243,7 @@ namespace UnityEngine
             foreach (Component c in o.components) c.destroyed = true;
         }
 
-        static bool Live(Component c) { return c && c.gameObject.activeInHierarchy && objects.Contains(c.gameObject); }
+        static bool Live(Component c) { return c && c.gameObject.activeInHierarchy; }
 
         internal static void Step(Coroutine c)
         {
