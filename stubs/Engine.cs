@@ -182,6 +182,7 @@ namespace UnityEngine
             invokes.Clear();
             coroutines.Clear();
             starts.Clear();
+            awoken.Clear();
         }
 
         public static void LoadScene(int index)
