@@ -5,6 +5,7 @@ using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.UI;
 
 public static class Program
 {
@@ -45,6 +46,8 @@ public static class Program
             player.transform.position = new Vector3(Number(words[1]), Number(words[2]), Number(words[3]));
         else if (command == "shoot" && words.Length >= 3)
             Shoot(line.Substring(6, line.LastIndexOf(' ') - 6).Trim(), Number(line.Substring(line.LastIndexOf(' '))));
+        else if (command == "set" && words.Length >= 3)
+            Set(line.Substring(4, line.LastIndexOf(' ') - 4).Trim(), line.Substring(line.LastIndexOf(' ') + 1));
         else if (command == "show" && words.Length >= 2)
             Show(line.Substring(5).Trim());
         else
@@ -82,6 +85,19 @@ public static class Program
             return;
         }
         Console.WriteLine("No method " + methodName + " on " + objectName);
+    }
+
+    static void Set(string objectName, string value)
+    {
+        GameObject target = Find(objectName);
+        if (!target)
+            return;
+        if (target.GetComponent<Slider>())
+            target.GetComponent<Slider>().value = Number(value);
+        else if (target.GetComponent<Toggle>())
+            target.GetComponent<Toggle>().isOn = bool.Parse(value);
+        else
+            Console.WriteLine(objectName + " has no slider or toggle");
     }
 
     static void Shoot(string objectName, float damage)

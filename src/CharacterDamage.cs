@@ -56,8 +56,8 @@ public class CharacterDamage : MonoBehaviour
         }
         else
         {
-        GetComponent<DinosaurControllerScript>().hit = true;
-        GetComponent<DinosaurControllerScript>().delay = 0.8f;
+            GetComponent<DinosaurControllerScript>().hit = true;
+            GetComponent<DinosaurControllerScript>().delay = 0.8f;
         }
 
         // Hitpoints clamp at zero: 30 hp taking 50 damage ends at 0, not -20.
@@ -79,11 +79,11 @@ public class CharacterDamage : MonoBehaviour
             // A soldier plays its own death in SoldierController.Update.
             if (GetComponent<DinosaurControllerScript>())
             {
-            if (GameObject.FindGameObjectWithTag("ScriptManager").GetComponent<ExtraWork>().LevelIndex == 11)
-            {
-                GetComponent<DinoChecking>().enabled = false;
-            }
-            GetComponent<DinosaurControllerScript>().DieFunc();
+                if (GameObject.FindGameObjectWithTag("ScriptManager").GetComponent<ExtraWork>().LevelIndex == 11)
+                {
+                    GetComponent<DinoChecking>().enabled = false;
+                }
+                GetComponent<DinosaurControllerScript>().DieFunc();
             }
             FPSPlayerInstance.TotalEnemies = FPSPlayerInstance.TotalEnemies - 1;
             TotalEnemiesTextInstance.GetComponent<Text>().text = FPSPlayerInstance.TotalEnemies + "";
