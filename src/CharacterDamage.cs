@@ -99,8 +99,8 @@ public class CharacterDamage : MonoBehaviour
             }
             ExtraWork component = GameObject.FindGameObjectWithTag("ScriptManager").GetComponent<ExtraWork>();
             // On level index 7, killing the object whose name matches SpecificDino also ends the
-            // mission.
-            if (component.LevelIndex == 7 && gameObject.name == component.SpecificDino.name)
+            // mission, unless the last kill above has already ended it.
+            if (FPSPlayerInstance.TotalEnemies > 0 && component.LevelIndex == 7 && gameObject.name == component.SpecificDino.name)
             {
                 GameObject obj1 = Object.Instantiate(levelLoadFadeObj) as GameObject;
                 obj1.GetComponent<LevelLoadFade>().FadeAndLoadLevel(Color.black, 1f, false);

@@ -337,6 +337,10 @@ public class DinosaurControllerScript : MonoBehaviour
         // creature bites if the player is in range and charges otherwise.
         if (hit && delay >= 0)
         {
+            // The hurt sound plays once, on the reaction's first frame. Integer Random.Range(3, 4)
+            // always returns 3.
+            if (delay >= 0.8f)
+                GetComponent<AudioSource>().PlayOneShot(Dinosounds[Random.Range(3, 4)], 0.04f);
             delay -= Time.deltaTime;
             bite = false;
             Idle = false;
@@ -350,8 +354,6 @@ public class DinosaurControllerScript : MonoBehaviour
             DinoAnimationFunc(AnimationIndex);
             // This reset makes the first bite after a hit wait the full 1.2 s.
             Healthdelay = 1.2f;
-            // Integer Random.Range(3, 4) always returns 3.
-            GetComponent<AudioSource>().PlayOneShot(Dinosounds[Random.Range(3, 4)], 0.04f);
             if (delay < 0.2f)
             {
                 if (PlayerDistance < BiteToPlayerDist)

@@ -75,12 +75,12 @@ public class MainMenue : MonoBehaviour
     void Awake()
     {
 
-        if (PlayerPrefs.GetFloat("MusicValue") < 0.2f)
+        if (!PlayerPrefs.HasKey("MusicValue"))
         {
             PlayerPrefs.SetFloat("MusicValue", 1);
         }
 
-        if (PlayerPrefs.GetFloat("SoundValue") < 0.2f)
+        if (!PlayerPrefs.HasKey("SoundValue"))
         {
 
             PlayerPrefs.SetFloat("SoundValue", 1);
@@ -91,7 +91,7 @@ public class MainMenue : MonoBehaviour
 
             PlayerPrefs.SetFloat("GameSensitivityFinal", 4);
         }
-        if (PlayerPrefs.GetInt("AutomaticFiringbool") == 0)
+        if (!PlayerPrefs.HasKey("AutomaticFiringbool"))
         {
             PlayerPrefs.SetInt("AutomaticFiringbool", 1);
             AutomaticFiringToggle.isOn = true;
@@ -437,6 +437,7 @@ public class MainMenue : MonoBehaviour
 			AdsManager.Instance.ShowUnityAdmob();
 
             PlayerPrefs.SetInt("PlayerCoins", PlayerPrefs.GetInt("PlayerCoins") + 200);
+            CoinsTextFunc();
 
         }
     }
@@ -570,8 +571,8 @@ public class MainMenue : MonoBehaviour
 
     public void DefaultPlayerWeapon()
     {
-        PlayerPrefs.SetInt("M1911", 0);
-        LevelLocks[0].SetActive(false);
+        PlayerPrefs.SetInt("M1911", 1);
+        WeaponLocks[0].SetActive(false);
         PlayerPrefs.SetString("CurrentWeapon", AllWeapons[0].gameObject.name);
 
     }

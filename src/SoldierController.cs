@@ -350,8 +350,8 @@ public class SoldierController : MonoBehaviour
             {
                 DelayNear = 0;
 
-                // Values are 1 to 9; a value of 0 only comes from the SoldierNotMove override.
-                int RandomIndexNumber = Random.Range(1, 10);
+                // Values are 1 to 10; a value of 0 only comes from the SoldierNotMove override.
+                int RandomIndexNumber = Random.Range(1, 11);
                 if (SoldierNotMove == true)
                 {
                     RandomIndexNumber = 0;
@@ -400,8 +400,8 @@ public class SoldierController : MonoBehaviour
                 {
                     DelayFar = 10;
                     // The int overload excludes the upper bound, so this uses indices 1 up to
-                    // Length-2; the array needs at least three entries for a valid patrol path.
-                    WaypointsContainerIndex = Random.Range(1, WaypointsContainer.Length - 1);
+                    // Length-1; the array needs at least two entries for a valid patrol path.
+                    WaypointsContainerIndex = Random.Range(1, WaypointsContainer.Length);
                     GetComponent<navMove>().enabled = true;
                     SoldierNavMeshAgent.isStopped = false;
 
@@ -416,7 +416,7 @@ public class SoldierController : MonoBehaviour
                 else if (RandomIndexNumber == 4 && DelayFar <= 0)
                 {
                     DelayFar = 10;
-                    WaypointsContainerIndex = Random.Range(1, WaypointsContainer.Length - 1);
+                    WaypointsContainerIndex = Random.Range(1, WaypointsContainer.Length);
                     GetComponent<navMove>().enabled = true;
                     SoldierNavMeshAgent.isStopped = false;
 
@@ -441,7 +441,7 @@ public class SoldierController : MonoBehaviour
                 else if (RandomIndexNumber == 6 && DelayFar <= 0)
                 {
                     DelayFar = 10;
-                    WaypointsContainerIndex = Random.Range(1, WaypointsContainer.Length - 1);
+                    WaypointsContainerIndex = Random.Range(1, WaypointsContainer.Length);
                     GetComponent<navMove>().enabled = true;
                     SoldierNavMeshAgent.isStopped = false;
                     Invoke("PathChangeFunc", 0.5f);
@@ -455,7 +455,7 @@ public class SoldierController : MonoBehaviour
                 else if (RandomIndexNumber == 7 && DelayFar <= 0)
                 {
                     DelayFar = 10;
-                    WaypointsContainerIndex = Random.Range(1, WaypointsContainer.Length - 1);
+                    WaypointsContainerIndex = Random.Range(1, WaypointsContainer.Length);
                     GetComponent<navMove>().enabled = true;
                     SoldierNavMeshAgent.isStopped = false;
                     Invoke("PathChangeFunc", 0.5f);
@@ -466,7 +466,7 @@ public class SoldierController : MonoBehaviour
 
 
 
-                else if (RandomIndexNumber == 7 && DelayFar <= 0)
+                else if (RandomIndexNumber == 8 && DelayFar <= 0)
                 {
                     DelayFar = 10;
                     GetComponent<navMove>().enabled = false;
@@ -477,7 +477,7 @@ public class SoldierController : MonoBehaviour
 
 
 
-                else if (RandomIndexNumber == 7 && DelayFar <= 0)
+                else if (RandomIndexNumber == 9 && DelayFar <= 0)
                 {
                     DelayFar = 10;
                     GetComponent<navMove>().enabled = false;
@@ -488,7 +488,7 @@ public class SoldierController : MonoBehaviour
 
 
 
-                else if (RandomIndexNumber == 7 && DelayFar <= 0)
+                else if (RandomIndexNumber == 10 && DelayFar <= 0)
                 {
                     DelayFar = 10;
                     GetComponent<navMove>().enabled = false;

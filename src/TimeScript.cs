@@ -42,6 +42,9 @@ public class TimeScript : MonoBehaviour
 
     public void UpdateLevelTimer(float totalSeconds)
     {
+        // Past zero the countdown shows as -m:ss.
+        string sign = Mathf.RoundToInt(totalSeconds) < 0 ? "-" : "";
+        totalSeconds = Mathf.Abs(totalSeconds);
         int minutes = Mathf.FloorToInt(totalSeconds / 60f);
         // Rounding can give 60, as with 119.6 giving 1 minute and 60 seconds; the check below
         // turns that into 2:00.
@@ -57,7 +60,7 @@ public class TimeScript : MonoBehaviour
 
 
         // For example, 75.2 seconds gives 1:15.
-        timer.text = minutes.ToString("0") + ":" + seconds.ToString("00");
+        timer.text = sign + minutes.ToString("0") + ":" + seconds.ToString("00");
 
     }
 }

@@ -80,12 +80,14 @@ public class ZombieMovement : MonoBehaviour
 
             ZombieAgent.speed = 0;
 
-            // Range(0, 8) gives 0 to 7, so only 6 or 7 deal damage: one frame in four.
+            // Range(0, 8) gives 0 to 7, so only 6 or 7 deal damage: one frame in four. Each hit
+            // is scaled by the frame time, as at 30 frames a second, so the damage a second does not
+            // depend on the frame rate.
             int RandomDamageToPlayer = Random.Range(0, 8);
 
             if (RandomDamageToPlayer > 5)
             {
-                FpsPlayerObj.GetComponent<FPSPlayer>().ApplyDamage(DamageToPlayer, Zombie, false);
+                FpsPlayerObj.GetComponent<FPSPlayer>().ApplyDamage(DamageToPlayer * Time.deltaTime * 30, Zombie, false);
             }
         }
     }

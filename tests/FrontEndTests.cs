@@ -197,6 +197,8 @@ public class FrontEndTests : Play
         m.AutomaticFiringToggle.isOn = false;
         m.AutomaticFiringToggleFunc();
         Assert.Equal(0, PlayerPrefs.GetInt("AutomaticFiringbool"));
+        m = Menu();
+        Assert.False(m.AutomaticFiringToggle.isOn);
         m.DefaultSliderValues();
         Assert.Equal(new[] { 1f, 1f, 4f }, new[] { m.MusicSlider.value, m.SoundSlider.value, m.SensitivitySlider.value });
         Assert.True(m.AutomaticFiringToggle.isOn);
@@ -297,7 +299,7 @@ public class FrontEndTests : Play
         m.ShowRewardedAd();
         Assert.Equal(310, PlayerPrefs.GetInt("PlayerCoins"));
         m.ShowUnityVideoAsRewarded();
-        Assert.Equal(210, PlayerPrefs.GetInt("PlayerCoins"));
+        Assert.Equal(410, PlayerPrefs.GetInt("PlayerCoins"));
         Assert.Equal(1, PlayerPrefs.GetInt("CountUnityVideo"));
         Assert.False(m.NetworkError.activeSelf);
     }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using SWS;
 using UnityEngine;
@@ -74,6 +75,8 @@ public class LevelTests : Play
         Engine.Frame(Program.Step);
         Assert.Equal(70, Get<CharacterDamage>("Dinosaur").hitPoints);
         Assert.Equal(4, Anim("Dinosaur", "DinoMovement"));
+        Wait(0.7f);
+        Assert.Single(Output.ToString().Split('\n'), l => l.StartsWith("Sound DinoHurt"));
         Hit("Dinosaur", 500);
         Assert.Equal(0, Get<CharacterDamage>("Dinosaur").hitPoints);
         Assert.Equal(5, Anim("Dinosaur", "DinoMovement"));
@@ -216,11 +219,19 @@ public class LevelTests : Play
         Near("Soldier", 0, -17);
         for (int i = 0; i < 100 && s.DelayFar <= 0; i++)
             Engine.Frame(Program.Step);
-        Assert.Contains(Anim("Soldier", "SoldierAnimIndex"), new[] { 1, 2, 3, 4, 8, 9, 10 });
+        Assert.Contains(Anim("Soldier", "SoldierAnimIndex"), new[] { 1, 2, 3, 4, 6, 7, 8, 9, 10, 11 });
         Assert.True(s.DelayFar > 9.9f);
         Wait(0.6f);
         if (new[] { 3, 4, 8, 10 }.Contains(Anim("Soldier", "SoldierAnimIndex")))
             Assert.NotEqual(s.WaypointsContainer[0], Get<navMove>("Soldier").pathContainer);
+        var chosen = new HashSet<int>();
+        for (int i = 0; i < 300; i++, s.DelayFar = 0)
+        {
+            Near("Soldier", 0, -17);
+            Engine.Frame(Program.Step);
+            chosen.Add(Anim("Soldier", "SoldierAnimIndex"));
+        }
+        Assert.Superset(new HashSet<int> { 6, 7, 11 }, chosen);
     }
 
     [Fact]
@@ -245,6 +256,10 @@ public class LevelTests : Play
         Assert.True(Get<NavMeshAgent>("Zombie").isStopped);
         Wait(2);
         Assert.InRange(Fps.hitPoints, 80, 99);
+        float lost = 100 - Fps.hitPoints;
+        for (int i = 0; i < 200; i++)
+            Engine.Frame(Program.Step / 5);
+        Assert.InRange(100 - Fps.hitPoints - lost, lost / 2, lost * 2);
         Near("Zombie", 0, -10);
         Wait(0.1f);
         Assert.Equal(7, Anim("Zombie", "Zombie1Animations"));
@@ -303,6 +318,8 @@ public class LevelTests : Play
         Assert.Equal("1:15", timer.timer.text);
         timer.UpdateLevelTimer(119.6f);
         Assert.Equal("2:00", timer.timer.text);
+        timer.UpdateLevelTimer(-75.2f);
+        Assert.Equal("-1:15", timer.timer.text);
     }
 
     [Fact]
