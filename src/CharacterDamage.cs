@@ -93,8 +93,7 @@ public class CharacterDamage : MonoBehaviour
             // compile error.
             if (FPSPlayerInstance.TotalEnemies <= 0)
             {
-                GameObject obj1 = Object.Instantiate(levelLoadFadeObj) as GameObject;
-                obj1.GetComponent<LevelLoadFade>().FadeAndLoadLevel(Color.black, 1f, false);
+                Instantiate(levelLoadFadeObj).GetComponent<LevelLoadFade>().FadeAndLoadLevel(Color.black, 1f, false);
                 Invoke("MissionComplete1Func", 2f);
             }
             ExtraWork component = GameObject.FindGameObjectWithTag("ScriptManager").GetComponent<ExtraWork>();
@@ -102,8 +101,7 @@ public class CharacterDamage : MonoBehaviour
             // mission, unless the last kill above has already ended it.
             if (FPSPlayerInstance.TotalEnemies > 0 && component.LevelIndex == 7 && gameObject.name == component.SpecificDino.name)
             {
-                GameObject obj1 = Object.Instantiate(levelLoadFadeObj) as GameObject;
-                obj1.GetComponent<LevelLoadFade>().FadeAndLoadLevel(Color.black, 1f, false);
+                Instantiate(levelLoadFadeObj).GetComponent<LevelLoadFade>().FadeAndLoadLevel(Color.black, 1f, false);
                 Invoke("MissionComplete1Func", 2f);
             }
         }
@@ -114,7 +112,7 @@ public class CharacterDamage : MonoBehaviour
         yield return new WaitForSeconds(0.02f);
         if (!explosionCheck)
         {
-            body.AddForce((attackDir2) * attackForce, ForceMode.Impulse);
+            body.AddForce(attackDir2 * attackForce, ForceMode.Impulse);
         }
         else
         {
@@ -123,7 +121,7 @@ public class CharacterDamage : MonoBehaviour
                 // On an explosion, every child rigidbody is pushed away from a point 2.5 units
                 // below the attacker with a random 2.5–4.5 impulse, so the bodies go up as well as
                 // outward.
-                body1.AddForce(((myTransform.position - (attackerPos2 + Vector3.up * -2.5f))).normalized * Random.Range(2.5f, 4.5f), ForceMode.Impulse);
+                body1.AddForce((myTransform.position - (attackerPos2 + Vector3.up * -2.5f)).normalized * Random.Range(2.5f, 4.5f), ForceMode.Impulse);
             }
         }
     }

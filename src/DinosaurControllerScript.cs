@@ -212,7 +212,7 @@ public class DinosaurControllerScript : MonoBehaviour
                 DinoAnimationFunc(AnimationIndex);
             }
         }
-        if (PlayerDistance < (float)PlayerFarDist && PlayerRunFar)
+        if (PlayerDistance < PlayerFarDist && PlayerRunFar)
         {
             PlayerRunFar = false;
         }
@@ -237,7 +237,7 @@ public class DinosaurControllerScript : MonoBehaviour
             WaypointsContainerIndex = Random.RandomRange(0, 2);
             PathChangeFunc();
             DinoNaveMeshAgent.speed = runspeed;
-            delay1 = (float)delayForPathChange;
+            delay1 = delayForPathChange;
         }
 
         if (directattackwalk)

@@ -33,8 +33,7 @@ public class FPSPlayer : MonoBehaviour
         hitPoints = Mathf.Max(hitPoints - damage, 0);
         if (hitPoints <= 0)
         {
-            GameObject obj1 = Object.Instantiate(levelLoadFadeObj) as GameObject;
-            obj1.GetComponent<LevelLoadFade>().FadeAndLoadLevel(Color.black, 1f, true);
+            Instantiate(levelLoadFadeObj).GetComponent<LevelLoadFade>().FadeAndLoadLevel(Color.black, 1f, true);
         }
     }
 

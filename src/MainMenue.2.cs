@@ -533,7 +533,7 @@ public class MainMenue : MonoBehaviour
         SoundMusicAudioSource[0].volume = PlayerPrefs.GetFloat("MusicValue");
         MusicSlider.value = SoundMusicAudioSource[0].volume;
         PlayerPrefs.SetFloat("SoundValue", 1);
-        SoundMusicAudioSource[1].volume = (PlayerPrefs.GetFloat("SoundValue"));
+        SoundMusicAudioSource[1].volume = PlayerPrefs.GetFloat("SoundValue");
         SoundSlider.value = SoundMusicAudioSource[1].volume;
         PlayerPrefs.SetInt("AutomaticFiringbool", 1);
         AutomaticFiringToggle.isOn = true;
@@ -555,7 +555,7 @@ public class MainMenue : MonoBehaviour
 
         SoundMusicAudioSource[1].PlayOneShot(SoundMusicAudioClip[1]);
 
-        PlayerPrefs.SetString("CurrentWeapon", AllWeapons[Index].gameObject.name);
+        PlayerPrefs.SetString("CurrentWeapon", AllWeapons[Index].name);
 
     }
 
@@ -573,7 +573,7 @@ public class MainMenue : MonoBehaviour
     {
         PlayerPrefs.SetInt("M1911", 1);
         WeaponLocks[0].SetActive(false);
-        PlayerPrefs.SetString("CurrentWeapon", AllWeapons[0].gameObject.name);
+        PlayerPrefs.SetString("CurrentWeapon", AllWeapons[0].name);
 
     }
 

@@ -50,8 +50,6 @@ public class TimeScript : MonoBehaviour
         // turns that into 2:00.
         int seconds = Mathf.RoundToInt(totalSeconds % 60f);
 
-        string formatedSeconds = seconds.ToString();
-
         if (seconds == 60)
         {
             seconds = 0;

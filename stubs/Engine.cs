@@ -56,7 +56,6 @@ namespace UnityEngine
             foreach (Type t in types.Where(t => t != typeof(RectTransform))) AddComponent(t);
         }
 
-        public GameObject gameObject { get { return this; } }
         public bool activeSelf { get { return active; } }
         public bool activeInHierarchy { get { return active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
 
