@@ -18,7 +18,7 @@ public class CharacterDamage : MonoBehaviour
     private RemoveBody RemoveBodyComponent;
     private Rigidbody[] bodies;
     [Tooltip("Sound effect to play when NPC dies.")]
-    private Vector3 attackerPos2, attackDir2;
+    private Vector3 lastAttackerPos, lastAttackDir;
     private Transform myTransform;
     private bool explosionCheck;
     private FPSPlayer FPSPlayerInstance;
@@ -70,8 +70,8 @@ public class CharacterDamage : MonoBehaviour
             hitPoints = 0;
         }
         // These are stored for ApplyForce, which reads them after its short wait.
-        attackDir2 = attackDir;
-        attackerPos2 = attackerPos;
+        lastAttackDir = attackDir;
+        lastAttackerPos = attackerPos;
         explosionCheck = isExplosion;
 
         if (hitPoints <= 0)
@@ -96,10 +96,10 @@ public class CharacterDamage : MonoBehaviour
                 Instantiate(levelLoadFadeObj).GetComponent<LevelLoadFade>().FadeAndLoadLevel(Color.black, 1f, false);
                 Invoke("MissionComplete1Func", 2f);
             }
-            ExtraWork component = GameObject.FindGameObjectWithTag("ScriptManager").GetComponent<ExtraWork>();
+            ExtraWork levelSettings = GameObject.FindGameObjectWithTag("ScriptManager").GetComponent<ExtraWork>();
             // On level index 7, killing the object whose name matches SpecificDino also ends the
             // mission, unless the last kill above has already ended it.
-            if (FPSPlayerInstance.TotalEnemies > 0 && component.LevelIndex == 7 && gameObject.name == component.SpecificDino.name)
+            if (FPSPlayerInstance.TotalEnemies > 0 && levelSettings.LevelIndex == 7 && gameObject.name == levelSettings.SpecificDino.name)
             {
                 Instantiate(levelLoadFadeObj).GetComponent<LevelLoadFade>().FadeAndLoadLevel(Color.black, 1f, false);
                 Invoke("MissionComplete1Func", 2f);
@@ -112,16 +112,16 @@ public class CharacterDamage : MonoBehaviour
         yield return new WaitForSeconds(0.02f);
         if (!explosionCheck)
         {
-            body.AddForce(attackDir2 * attackForce, ForceMode.Impulse);
+            body.AddForce(lastAttackDir * attackForce, ForceMode.Impulse);
         }
         else
         {
-            foreach (Rigidbody body1 in bodies)
+            foreach (Rigidbody childBody in bodies)
             {
                 // On an explosion, every child rigidbody is pushed away from a point 2.5 units
                 // below the attacker with a random 2.5–4.5 impulse, so the bodies go up as well as
                 // outward.
-                body1.AddForce((myTransform.position - (attackerPos2 + Vector3.up * -2.5f)).normalized * Random.Range(2.5f, 4.5f), ForceMode.Impulse);
+                childBody.AddForce((myTransform.position - (lastAttackerPos + Vector3.up * -2.5f)).normalized * Random.Range(2.5f, 4.5f), ForceMode.Impulse);
             }
         }
     }

@@ -83,34 +83,34 @@ public class DinosaurControllerScript : MonoBehaviour
     /// Turns the inspector enum into the string that CheckPlayerRunFarFunc compares, so the
     /// spellings must match exactly.
     /// </summary>
-    public void EnemyAnimationwhenPlayerFarFunc(EnemyAnimationAfterPlayerFar obj)
+    public void EnemyAnimationwhenPlayerFarFunc(EnemyAnimationAfterPlayerFar farAnimation)
     {
-        if (obj == EnemyAnimationAfterPlayerFar.directattackrun)
+        if (farAnimation == EnemyAnimationAfterPlayerFar.directattackrun)
         {
             EnemyActionAfterPlayerRunFar = "directattackrun";
         }
 
-        if (obj == EnemyAnimationAfterPlayerFar.directattackwalk)
+        if (farAnimation == EnemyAnimationAfterPlayerFar.directattackwalk)
         {
             EnemyActionAfterPlayerRunFar = "directattackwalk";
         }
 
-        if (obj == EnemyAnimationAfterPlayerFar.petrollingwalk)
+        if (farAnimation == EnemyAnimationAfterPlayerFar.petrollingwalk)
         {
             EnemyActionAfterPlayerRunFar = "petrollingwalk";
         }
 
-        if (obj == EnemyAnimationAfterPlayerFar.petrollingrun)
+        if (farAnimation == EnemyAnimationAfterPlayerFar.petrollingrun)
         {
             EnemyActionAfterPlayerRunFar = "petrollingrun";
         }
 
-        if (obj == EnemyAnimationAfterPlayerFar.idle)
+        if (farAnimation == EnemyAnimationAfterPlayerFar.idle)
         {
             EnemyActionAfterPlayerRunFar = "idle";
         }
 
-        if (obj == EnemyAnimationAfterPlayerFar.bite)
+        if (farAnimation == EnemyAnimationAfterPlayerFar.bite)
         {
             EnemyActionAfterPlayerRunFar = "bite";
         }

@@ -10,7 +10,7 @@ public class ZombieMovement : MonoBehaviour
 
     public Transform ZombieRagdoll;
 
-    private Animator ZombieController;
+    private Animator ZombieAnimatorController;
 
     public GameObject Target;
 
@@ -28,8 +28,8 @@ public class ZombieMovement : MonoBehaviour
     {
 
         ZombieAgent = Zombie.GetComponent<NavMeshAgent>();
-        ZombieController = Zombie.GetComponent<Animator>();
-        ZombieController.SetInteger("Zombie1Animations", 0);
+        ZombieAnimatorController = Zombie.GetComponent<Animator>();
+        ZombieAnimatorController.SetInteger("Zombie1Animations", 0);
         ZombieMovementFunc(AnimationIndex);
 
         mainCamTransform = Camera.main.transform;
@@ -48,12 +48,12 @@ public class ZombieMovement : MonoBehaviour
         {
             ZombieAgent.isStopped = false;
 
-            if (ZombieController.GetInteger("Zombie1Animations")==0)
+            if (ZombieAnimatorController.GetInteger("Zombie1Animations")==0)
             {
                 AnimationIndex = 1;
             }
 
-            if (ZombieController.GetInteger("Zombie1Animations") == 4)
+            if (ZombieAnimatorController.GetInteger("Zombie1Animations") == 4)
             {
                 AnimationIndex = 7;
             }
@@ -65,12 +65,12 @@ public class ZombieMovement : MonoBehaviour
         // Within 2 units it stops, freezes the Rigidbody and switches state 1 or 7 to attack (4).
         if (Vector3.Distance(transform.position, Target.transform.position) < 2)
         {
-            if (ZombieController.GetInteger("Zombie1Animations") == 1)
+            if (ZombieAnimatorController.GetInteger("Zombie1Animations") == 1)
             {
                 AnimationIndex = 4;
             }
 
-            if (ZombieController.GetInteger("Zombie1Animations") == 7)
+            if (ZombieAnimatorController.GetInteger("Zombie1Animations") == 7)
             {
                 AnimationIndex = 4;
             }
@@ -97,7 +97,7 @@ public class ZombieMovement : MonoBehaviour
     /// </summary>
     public void ZombieMovementFunc(int AnimationNo)
     {
-        ZombieController.SetInteger("Zombie1Animations", AnimationNo);
+        ZombieAnimatorController.SetInteger("Zombie1Animations", AnimationNo);
         ZombieAgent.SetDestination(Target.transform.position);
     }
 }

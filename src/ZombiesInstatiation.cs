@@ -21,9 +21,9 @@ public class ZombiesInstatiation : MonoBehaviour
         // The text must parse as an integer; at zombieActivationNo or fewer the wave activates.
         if (int.Parse(TatalEnemiesText.text) <= zombieActivationNo)
         {
-            foreach (GameObject x in ZombiesArray)
+            foreach (GameObject zombie in ZombiesArray)
             {
-                x.SetActive(true);
+                zombie.SetActive(true);
             }
 
             // Stops Update so the wave activates only once.
