@@ -334,7 +334,7 @@ public class SoldierController : MonoBehaviour
                     {
                         // The clip index is 0 to 4, so SoldierAudioClip needs at least five
                         // entries.
-                        GetComponent<AudioSource>().PlayOneShot(SoldierAudioClip[UnityEngine.Random.Range(0, 5)]);
+                        GetComponent<AudioSource>().PlayOneShot(SoldierAudioClip[Random.Range(0, 5)]);
                         DecreasePlayerHealth();
                         DelayPlayerHealthDecrease = 1;
                     }
@@ -367,7 +367,7 @@ public class SoldierController : MonoBehaviour
                     {
                         if (DelayPlayerHealthDecrease <= 0)
                         {
-                            GetComponent<AudioSource>().PlayOneShot(SoldierAudioClip[UnityEngine.Random.Range(0, 5)]);
+                            GetComponent<AudioSource>().PlayOneShot(SoldierAudioClip[Random.Range(0, 5)]);
                             DecreasePlayerHealth();
                             DelayPlayerHealthDecrease = 1;
                         }
